@@ -1,0 +1,27 @@
+using System;
+using System.Text;
+
+namespace Garretor.Comms.Serializations.Generic
+{
+    /// <summary>
+    /// Int64解析器
+    /// </summary>
+    public class Int64Attribute : ItemByEleAttribute, ISerializerItemInEle<short, System.IO.ShortMemoryStream, System.IO.ShortBitMemoryStream>
+    {
+
+        public Int64Attribute() : base(eleCount: 4)
+        {
+        }
+
+        public object Deserializer(IGenericSerializer genericSerializer, short[] data, Type contractType, Type propertyType)
+        {
+            return IntegerConverter.Convert(data.ToInt64s()[0], propertyType);
+        }
+
+        public void Serializer(IGenericSerializer genericSerializer, object itemValue, System.IO.ShortMemoryStream tagStream, Type contractType, string propertyName)
+        {
+            var data = ((long)itemValue).ToShorts();
+            tagStream.Write(data, 0, data.Length);
+        }
+    }
+}
