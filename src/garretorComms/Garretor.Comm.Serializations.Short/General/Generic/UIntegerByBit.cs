@@ -4,10 +4,10 @@ using Generics = System.Collections.Generic;
 namespace Garretor.Comms.Serializations.Generic
 {
     /// <summary>bit位内的无符号int整数，支持8Bit以内的uint8类型，支持9Bit以上的uint16类型</summary>
-    public class UIntegerByBit : ItemByBitAttribute, ISerializerItemByBit<short, ShortBitMemoryStream>
+    public class UIntegerByBitAttribute : ItemByBitAttribute, ISerializerItemByBit<short, ShortBitMemoryStream>
     {
         /// <summary>Bit位内的无符号整数</summary>
-        public UIntegerByBit(int offset, int bitCount) : base(offset, bitCount)
+        public UIntegerByBitAttribute(int offset, int bitCount) : base(offset, bitCount)
         {
         }
         public object Deserializer(ShortBitMemoryStream srcBitMemoryStream, Type contractType, Type propertyType, string propertyName)
