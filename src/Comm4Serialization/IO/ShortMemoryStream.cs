@@ -60,7 +60,14 @@ namespace System.IO
         {
             var bitStream = new ShortBitMemoryStream();
             writeBits(bitStream);
-            var data = bitStream.ToArray();
+            Write(bitStream.ToArray());
+        }
+
+        /// <summary>
+        /// 写入全部的字
+        /// </summary>
+        private void Write(short[] data)
+        {
             Write(data, 0, data.Length);
         }
 
@@ -77,8 +84,7 @@ namespace System.IO
         /// </summary>
         public void WriteInt32(int value)
         {
-            var data = value.ToShorts();
-            Write(data, 0, data.Length);
+            Write(value.ToShorts());
         }
 
         /// <summary>
@@ -86,8 +92,7 @@ namespace System.IO
         /// </summary>
         public void WriteUInt32(uint value)
         {
-            var data = value.ToShorts();
-            Write(data, 0, data.Length);
+            Write(value.ToShorts());
         }
 
         /// <summary>
@@ -95,8 +100,7 @@ namespace System.IO
         /// </summary>
         public void WriteInt64(long value)
         {
-            var data = value.ToShorts();
-            Write(data, 0, data.Length);
+            Write(value.ToShorts());
         }
 
         /// <summary>
@@ -104,8 +108,7 @@ namespace System.IO
         /// </summary>
         public void WriteSingle(float value)
         {
-            var data = value.ToShorts();
-            Write(data, 0, data.Length);
+            Write(value.ToShorts());
         }
 
         /// <summary>
