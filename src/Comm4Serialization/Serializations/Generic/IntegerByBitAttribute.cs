@@ -49,7 +49,7 @@ namespace Garretor.Comms.Serializations.Generic
                 {
                     if (propertyType != typeof(short)) throw new Exception($"{contractType.Name}.{propertyName},只能使用{typeof(short).Name}类型");
                 }
-                return IntegerConverter.Convert((short)bb, propertyType);
+                return IntegerConverter.Convert((short)(bb << (32 - DataSize) >> (32 - DataSize)), propertyType);
             }
         }
 

@@ -35,7 +35,7 @@ namespace Garretor.Comms.Serializations.Generic
             {
                 if (propertyType != typeof(Int16))
                     throw new Exception(contractType.Name + "." + propertyName + ",只能使用" + typeof(Int16).Name + "类型");
-                return (Int16)data;
+                return (Int16)(data << (32 - DataSize) >> (32 - DataSize));
             }
         }
 
