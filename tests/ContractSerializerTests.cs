@@ -63,6 +63,7 @@ namespace Garretor.Comm.Serializations.Short.Tests
             Assert.Equal(0, back.NotAnItem);
             contract.NotAnItem = 0;
             Assert.Equivalent(contract, back, strict: true);
+            Assert.Throws<EndOfStreamException>(() => new Deserializer<WordContract>().Deserialize(words[..46]));
         }
 
         public class BitContract
@@ -95,18 +96,32 @@ namespace Garretor.Comm.Serializations.Short.Tests
             Auto = 2,
         }
 
+        public enum State
+        {
+            Idle,
+            Busy,
+        }
+
         public class EnumContract
         {
             [Int16] public Mode Mode { get; set; }
+            [Int16] public State A { get; set; }
+            [Uint16] public State B { get; set; }
+            [Int32] public Mode C { get; set; }
+            [UInt32] public State D { get; set; }
+            [Int64] public State E { get; set; }
+            [UInt64] public State F { get; set; }
         }
 
         [Fact]
         public void EnumProperty_ReadsBackAsEnum()
         {
-            var back = RoundTrip(new EnumContract { Mode = Mode.Auto }, out var words);
+            var contract = new EnumContract { Mode = Mode.Auto, A = State.Busy, B = State.Busy, C = Mode.Auto, D = State.Busy, E = State.Busy, F = State.Busy };
 
-            Assert.Equal(new short[] { 2 }, words);
-            Assert.Equal(Mode.Auto, back.Mode);
+            var back = RoundTrip(contract, out var words);
+
+            Assert.Equal(new short[] { 2, 1, 1, 2, 0, 1, 0 }, words[..7]);
+            Assert.Equivalent(contract, back, strict: true);
         }
 
         public class NegativeContract

@@ -90,7 +90,10 @@ namespace Garretor.Comms.Serializations
                 {
                     var property = group[0].Property;
                     var data = new TEle[item.DataSize];
-                    srcStream.Read(data, 0, data.Length);
+                    if (srcStream.Read(data, 0, data.Length) < data.Length)
+                    {
+                        throw new EndOfStreamException();
+                    }
                     property.SetValue(contract, ((ISerializerItemInEle<TEle, TStream, TBitStream>)item).Deserializer(this, data, typeof(TContract), property.PropertyType));
                 }
                 else

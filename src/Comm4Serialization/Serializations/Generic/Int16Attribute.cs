@@ -23,7 +23,7 @@ namespace Garretor.Comms.Serializations.Generic
 
         public void Serializer(IGenericSerializer genericSerializer, object itemValue, System.IO.ShortMemoryStream tagStream, Type contractType, string propertyName)
         {
-            tagStream.Write((short)itemValue);
+            tagStream.Write(Convert.ToInt16(itemValue));
         }
     }
 }

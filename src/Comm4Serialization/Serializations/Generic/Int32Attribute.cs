@@ -23,7 +23,7 @@ namespace Garretor.Comms.Serializations.Generic
 
         public void Serializer(IGenericSerializer genericSerializer, object itemValue, System.IO.ShortMemoryStream tagStream, Type contractType, string propertyName)
         {
-            var data = ((int)itemValue).ToShorts();
+            var data = Convert.ToInt32(itemValue).ToShorts();
             tagStream.Write(data, 0, data.Length);
         }
     }

@@ -20,7 +20,7 @@ namespace Garretor.Comms.Serializations.Generic
 
         public void Serializer(IGenericSerializer genericSerializer, object itemValue, System.IO.ShortMemoryStream tagStream, Type contractType, string propertyName)
         {
-            var data = ((long)itemValue).ToShorts();
+            var data = Convert.ToInt64(itemValue).ToShorts();
             tagStream.Write(data, 0, data.Length);
         }
     }

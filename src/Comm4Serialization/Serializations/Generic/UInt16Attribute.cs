@@ -23,7 +23,7 @@ namespace Garretor.Comms.Serializations.Generic
 
         public void Serializer(IGenericSerializer genericSerializer, object itemValue, System.IO.ShortMemoryStream tagStream, Type contractType, string propertyName)
         {
-            tagStream.Write((short)(ushort)itemValue);
+            tagStream.Write((short)Convert.ToUInt16(itemValue));
         }
     }
 }
