@@ -61,6 +61,8 @@ namespace Garretor.Comm.Serializations.Short.Tests
             var deserializer = new BCDDateTimeWithWeekDeserializer(Ascii, ' ', Format, NullLogger<BCDDateTimeWithWeekDeserializer>.Instance);
             Assert.Equal(Time, deserializer.Deserialize(words).Value);
             Assert.Equal(4, deserializer.Length);
+            words = new BCDDateTimeWithWeekSerializer(Ascii, ' ', "ddMM-yyHH-mmss", NullLogger<BCDDateTimeWithWeekSerializer>.Instance).Serialize(new BCDDateTimeWithWeek { Value = Time });
+            Assert.Equal(Time, new BCDDateTimeWithWeekDeserializer(Ascii, ' ', "ddMM-yyHH-mmss", NullLogger<BCDDateTimeWithWeekDeserializer>.Instance).Deserialize(words).Value);
         }
 
         [Fact]

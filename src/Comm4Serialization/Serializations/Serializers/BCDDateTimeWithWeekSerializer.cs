@@ -29,7 +29,7 @@ namespace Garretor.Comms.Serializations.Serializers
         /// </summary>
         protected override void Serialize(System.IO.ShortMemoryStream tagStream, BCDDateTimeWithWeek contract)
         {
-            tagStream.WriteDateTimeAsBCD(contract.Value, "yyMM-ddHH-mmss");
+            tagStream.WriteDateTimeAsBCD(contract.Value, this.DateTimeFormat);
             tagStream.Write(bitStream =>
             {
                 if (contract.Value.HasValue)
