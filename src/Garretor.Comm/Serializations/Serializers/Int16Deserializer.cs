@@ -24,7 +24,7 @@ namespace Garretor.Comms.Serializations.Serializers
         /// <summary>
         /// データ長。
         /// </summary>
-        public override int Length => 2;
+        public override int Length => 1;
 
         protected override void Deserialize(ShortMemoryStream stream, ref short contract)
         {
