@@ -13,7 +13,7 @@ namespace Garretor.Comms.Serializations.Serializers
         {
             if (stream.TryRead(out short result))
             {
-                contract = (short)result;
+                contract = result;
             }
         }
     }

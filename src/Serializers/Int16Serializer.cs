@@ -9,7 +9,7 @@ namespace Garretor.Comms.Serializations.Serializers
     {
         protected override void Serialize(System.IO.ShortMemoryStream tagStream, Int16 contract)
         {
-            tagStream.Write((short)contract);
+            tagStream.Write(contract);
         }
     }
 }

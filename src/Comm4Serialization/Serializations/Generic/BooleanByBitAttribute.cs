@@ -25,8 +25,7 @@ namespace Garretor.Comms.Serializations.Generic
         /// <returns></returns>
         public object Deserializer(System.IO.ShortBitMemoryStream srcBitMemoryStream, Type contractType, Type propertyType, string propertyName)
         {
-            var bb = srcBitMemoryStream.ReadBool();
-            return bb;
+            return srcBitMemoryStream.ReadBool();
         }
 
         public void Serializer(object itemValue, System.IO.ShortBitMemoryStream tagBitMemoryStream, Type contractType, string propertyName)

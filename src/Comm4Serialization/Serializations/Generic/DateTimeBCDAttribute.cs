@@ -73,9 +73,9 @@ namespace Garretor.Comms.Serializations.Generic
         /// <returns></returns>
         public object Deserializer(IGenericSerializer genericSerializer, short[] data, Type contractType, Type propertyType)
         {
-            var ValueDateTime = new ShortMemoryStream(data).ReadDateTimeByBCD(DateTimeFormat);
-            if (propertyType == typeof(DateTime)) return ValueDateTime.Value;
-            return ValueDateTime;
+            var dateTime = new ShortMemoryStream(data).ReadDateTimeByBCD(DateTimeFormat);
+            if (propertyType == typeof(DateTime)) return dateTime.Value;
+            return dateTime;
         }
     }
 }

@@ -45,8 +45,7 @@ namespace Garretor.Comms.Serializations.Generic
         {
             var encoding = this.Encoding ?? genericSerializer.Encoding;
             var dateTimeFormat = this.DateTimeFormat ?? genericSerializer.DateTimeFormat;
-            var ValueDateTime = new System.IO.ShortMemoryStream(data).ReadDateTimeByString(encoding, dateTimeFormat);
-            return ValueDateTime;
+            return new System.IO.ShortMemoryStream(data).ReadDateTimeByString(encoding, dateTimeFormat);
         }
     }
 }

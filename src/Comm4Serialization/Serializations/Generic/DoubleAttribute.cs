@@ -11,7 +11,7 @@ namespace Garretor.Comms.Serializations.Generic
         /// <summary>
         /// DoubleAttribute
         /// </summary>
-        public DoubleAttribute() : base(eleCount: 2 * 2)
+        public DoubleAttribute() : base(eleCount: 4)
         {
         }
 

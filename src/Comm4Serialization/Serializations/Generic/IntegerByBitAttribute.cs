@@ -19,7 +19,7 @@ namespace Garretor.Comms.Serializations.Generic
 
         public object Deserializer(System.IO.ShortBitMemoryStream srcBitMemoryStream, Type contractType, Type propertyType, string propertyName)
         {
-            var bb = srcBitMemoryStream.ReadInteger(DataSize);
+            var data = srcBitMemoryStream.ReadInteger(DataSize);
             if (DataSize <= 8)
             {
                 if (propertyType.IsEnum)
@@ -30,13 +30,13 @@ namespace Garretor.Comms.Serializations.Generic
                 {
                     if (propertyType != typeof(sbyte)) throw new Exception($"{contractType.Name}.{propertyName},只能使用{typeof(sbyte).Name}类型");
                 }
-                if ((sbyte)bb > Math.Pow(2, DataSize - 1) - 1)//补码负数
+                if ((sbyte)data > Math.Pow(2, DataSize - 1) - 1)//补码负数
                 {
-                    return IntegerConverter.Convert((sbyte)((sbyte)bb - Math.Pow(2, DataSize)), propertyType);
+                    return IntegerConverter.Convert((sbyte)((sbyte)data - Math.Pow(2, DataSize)), propertyType);
                 }
                 else
                 {
-                    return IntegerConverter.Convert((sbyte)bb, propertyType);
+                    return IntegerConverter.Convert((sbyte)data, propertyType);
                 }
             }
             else
@@ -49,7 +49,7 @@ namespace Garretor.Comms.Serializations.Generic
                 {
                     if (propertyType != typeof(short)) throw new Exception($"{contractType.Name}.{propertyName},只能使用{typeof(short).Name}类型");
                 }
-                return IntegerConverter.Convert((short)(bb << (32 - DataSize) >> (32 - DataSize)), propertyType);
+                return IntegerConverter.Convert((short)(data << (32 - DataSize) >> (32 - DataSize)), propertyType);
             }
         }
 

@@ -30,8 +30,8 @@ namespace Garretor.Comms.Serializations.Generic
             if (itemValue.GetType() != typeof(Int64))
                 throw new Exception(contractType.Name + "." + propertyName + ",只能使用" + typeof(Int64).Name + "类型");
 
-            var b = ((long)itemValue).ToShorts();
-            tagStream.Write(b, 0, DataSize);
+            var data = ((long)itemValue).ToShorts();
+            tagStream.Write(data, 0, DataSize);
         }
     }
     #endregion

@@ -30,8 +30,8 @@ namespace Garretor.Comms.Serializations.Generic
             if (itemValue.GetType() != typeof(UInt64))
                 throw new Exception(contractType.Name + "." + propertyName + ",只能使用" + typeof(UInt64).Name + "类型");
 
-            var b = ((UInt64)itemValue).ToShorts();
-            tagStream.Write(b, 0, DataSize);
+            var data = ((UInt64)itemValue).ToShorts();
+            tagStream.Write(data, 0, DataSize);
         }
     }
     #endregion

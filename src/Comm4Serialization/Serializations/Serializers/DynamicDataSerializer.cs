@@ -94,7 +94,7 @@ namespace Garretor.Comms.Serializations.Serializers
                                     cache[k] = BitConverter.ToInt16(new byte[] { data[k * 2], data[k * 2 + 1] }, 0);
                                 }
                             }
-                            tagStream.Write(cache, 0, 4);
+                            tagStream.Write(cache, 0, cache.Length);
                             break;
                         }
                     case "float":
