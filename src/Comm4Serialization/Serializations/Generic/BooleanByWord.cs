@@ -1,5 +1,4 @@
 using System;
-using Generics = System.Collections.Generic;
 
 namespace Garretor.Comms.Serializations.Generic
 {

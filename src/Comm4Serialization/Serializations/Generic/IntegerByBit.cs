@@ -1,6 +1,5 @@
 using Garretor.Comms.Serializations;
 using System;
-using Generics = System.Collections.Generic;
 
 
 namespace Garretor.Comms.Serializations.Generic

@@ -1,7 +1,6 @@
 using Garretor.Comms.Serializations;
 using System;
 using System.Linq;
-using Generics = System.Collections.Generic;
 namespace Garretor.Comms.Serializations.Generic
 {
     #region Int64

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Generics = System.Collections.Generic;
 
 namespace Garretor.Comms.Serializations.Generic
 {
